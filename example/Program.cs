@@ -1,5 +1,6 @@
 // The start: plays the game from typed steps, one a line, and prints what the screen would show after each.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -61,7 +62,8 @@ public static class Program
     public static string Screen()
     {
         var shown = Engine.Objects.Where(o => o.activeSelf).ToList();
-        var parts = shown.Select(o => o.GetComponent<Text>()?.text).Where(t => t != null).Prepend("scene " + Engine.Scene).Prepend(Time.time.ToString("0.00s", CultureInfo.InvariantCulture)).ToList();
+        var parts = new List<string> { Time.time.ToString("0.00s", CultureInfo.InvariantCulture), "scene " + Engine.Scene };
+        parts.AddRange(shown.Select(o => o.GetComponent<Text>()?.text).Where(t => t != null));
         foreach (var o in shown)
         {
             if (o.tag == "Player")
