@@ -29,10 +29,15 @@ public class GameTests
     static bool Alive(GameObject obj) => Engine.Objects.Contains(obj);
 
     [Fact]
-    public void PlayOpensTheGraveyardWithItsBordersHidden()
+    public void PlayOnTheMenuOpensTheGraveyard()
     {
         Engine.Start(0);
         Assert.Contains("scene 1 | Score: 0 | HP: 100 |", Program.Step("Play"));
+    }
+
+    [Fact]
+    public void TheBorderTilemapsAreHidden()
+    {
         Assert.False(GameObject.Find("Tilemap - Grass Border").GetComponent<Renderer>().enabled);
         Assert.False(GameObject.Find("Tilemap - Graveyard Border").GetComponent<Renderer>().enabled);
     }
@@ -114,7 +119,7 @@ public class GameTests
     }
 
     [Fact]
-    public void TheGraveyardBorderTurnsGraverobbersBackAndTheGrassBorderEndsTheGameUntilR()
+    public void TheGraveyardBorderTurnsGraverobbersBackAndTheGrassBorderEndsTheGame()
     {
         var turned = Robber(0, 1.4f);
         Program.Step("1.5");
@@ -126,6 +131,13 @@ public class GameTests
         x = stopped.transform.position.x;
         Program.Step("1");
         Assert.Equal(x, stopped.transform.position.x);
+    }
+
+    [Fact]
+    public void AfterGameOverRLoadsTheGraveyardAgain()
+    {
+        Robber(-3.1f, -2.5f);
+        Assert.Contains("GAME OVER", Program.Step("1"));
         var screen = Program.Step("R");
         Assert.Contains("scene 1 | Score: 0 | HP: 100 | player (-2.50, -1.00) Static N |", screen);
         Assert.DoesNotContain("GAME OVER", screen);
