@@ -27,13 +27,13 @@ public class Enemy_Spawn_Manager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Time.time >= 45.00f && !_wave1)
+        if (Time.timeSinceLevelLoad >= 45.00f && !_wave1)
         {
             _wave1 = true;
             StartCoroutine(ActivateWave1());
 
         }
-        if (Time.time >= 90.00f && !_wave2)
+        if (Time.timeSinceLevelLoad >= 90.00f && !_wave2)
         {
             _wave2 = true;
             StartCoroutine(ActivateWave2());

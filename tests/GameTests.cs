@@ -69,8 +69,10 @@ public class GameTests
     [Fact]
     public void GraverobbersComeAfter3sThenEach3_5sAndInWavesAt45sAnd90s()
     {
-        player.SetActive(false);
-        spawner.SetActive(true);
+        Engine.Start(0);
+        Program.Step("10");
+        Program.Step("Play");
+        GameObject.Find("Player").SetActive(false);
         Program.Step("2.9");
         Assert.Equal(0, Count("Enemy_Graverobber"));
         Program.Step("0.2");

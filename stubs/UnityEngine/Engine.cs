@@ -38,6 +38,7 @@ namespace UnityEngine
             coroutines.Clear();
             Physics2D.contacts.Clear();
             Scene = index;
+            Time.levelFrame = Time.frameCount;
             builders[index]();
         }
 
@@ -94,6 +95,8 @@ namespace UnityEngine
         public static float deltaTime => 0.02f;
         public static float fixedDeltaTime => 0.02f;
         public static float time => frameCount * fixedDeltaTime;
+        internal static int levelFrame;
+        public static float timeSinceLevelLoad => (frameCount - levelFrame) * fixedDeltaTime;
     }
 
     public enum KeyCode
