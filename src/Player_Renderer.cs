@@ -54,21 +54,6 @@ public class Player_Renderer : MonoBehaviour {
         return hasharray;
     }
 
-    public override int GetHashCode()
-    {
-        return base.GetHashCode();
-    }
-
-    public override bool Equals(object other)
-    {
-        return base.Equals(other);
-    }
-
-    public override string ToString()
-    {
-        return base.ToString();
-    }
-
     public void PlayerDeath()
     {
         canMove = false;
