@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
     {
         Debug.Log("Game Over");
         gameStatus = 1;
-        playerMovement.PlayerMove();
+        playerMovement.PlayerStop();
         _UI_Manager.GameOver();
     }
 }

@@ -49,7 +49,7 @@ public class Player_Attributes : MonoBehaviour
     public void PlayerDeath()
     {
         isDead = true;
-        playerMovement.PlayerMove();
+        playerMovement.PlayerStop();
         playerRenderer.PlayerDeath();
         _gameManager.GameOver();
     }

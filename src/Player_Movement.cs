@@ -42,7 +42,7 @@ public class Player_Movement : MonoBehaviour {
         }
     }
 
-    public void PlayerMove()
+    public void PlayerStop()
     {
         canMove = false;
     }
