@@ -17,7 +17,6 @@ public class UI_Manager : MonoBehaviour
     [SerializeField]
     private Text _restartText;
     public GameObject bat_cave;
-    private GameObject batcaveClone;
     public int score;
     public int playerHealth;
     private Vector3Int previous;
@@ -55,7 +54,7 @@ public class UI_Manager : MonoBehaviour
     private void SpawnBatCave()
     {
         Vector3Int cellPosition = gridLayout.WorldToCell(_player.transform.position);
-        batcaveClone = Instantiate(bat_cave, gridLayout.CellToWorld(cellPosition), Quaternion.identity); 
+        Instantiate(bat_cave, gridLayout.CellToWorld(cellPosition), Quaternion.identity); 
     }
 
     public void PlayerHealthUpdate(int _value)
